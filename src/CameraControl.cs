@@ -1,11 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-public enum CameraState
-{
-    Normal,
-    Load,
-}
 public class CameraControl : MonoBehaviour
 {
 

@@ -114,6 +114,19 @@ public enum SceneType
     StarrySky = 3,
     Timbstone = 4,
     CloundSky = 5,
+    /// <summary>
+    /// The scene a new save starts on.
+    /// </summary>
+    First = 1,
+}
+
+/// <summary>
+/// Saved per skin in the skin status string.
+/// </summary>
+public enum SkinStatus
+{
+    None = 0,
+    Have = 1,
 }
 
 public enum SkinType

@@ -1,14 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum PlayerState
-{
-    Static,
-    Idle,
-    Jump,
-    Die
-}
-
 public class PlayerControl : MonoBehaviour
 {
     public static PlayerControl Instance;

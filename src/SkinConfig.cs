@@ -76,6 +76,10 @@ public class SkinConfig : AbstractConfig
         }
     }
 
+    public override void GenaralLiat()
+    {
+    }
+
     //获得SkinInfo
     public SkinItemInfo GetSkinInfo(int index)
     {

@@ -68,7 +68,6 @@ public class StartGame : MonoBehaviour
 
             PlayerPrefs.SetInt(Key_FirstPlayGame, 1);
 
-            SoundManager.Instance.Init();
             PlayerPrefs.SetString(Key_StackJump_CountDownTime, System.DateTime.Now.ToString());
             Debug.LogError("FirstGame..............");
         }
@@ -78,6 +77,9 @@ public class StartGame : MonoBehaviour
             // grant skin 1.
             isFirstGame = false;
         }
+        // The sound setting is read on every launch, and SoundControl takes it up.
+        SoundManager.Instance.Init();
+        SoundControl.Instance.Refresh();
         // Reset to 0 on every launch, first or not.
         PlayerPrefs.SetInt(Key_StackJump_SignInGame, 0);
 

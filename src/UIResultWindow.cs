@@ -17,14 +17,14 @@ public class UIResultWindow : MonoBehaviour
 
     private void OnEnable()
     {
+        // Filled on every opening, so each game shows its own scores.
+        Refresh();
         ThreeTimesShowAD(Key_StackJump_ResultTimes, ADLocation.ResultWindow);
     }
 
     // Use this for initialization
     void Start ()
     {
-        // Start runs once, so the scores are filled only the first time the window opens.
-        Refresh();
 	}
 	
 	// Update is called once per frame

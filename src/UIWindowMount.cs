@@ -18,6 +18,11 @@ public class UIWindowMount : AbstractUIWindow
         { UIWindowID.SkinWindow, "Prefabs/UI/Window/SkinWindow" },
     };
 
+    private void Awake()
+    {
+        instance = this;
+    }
+
     public static void Mount(UIWindowID id, UIWindow w)
     {
         // Goes through the static instance, so a mount object must exist before any window is
@@ -35,7 +40,7 @@ public class UIWindowMount : AbstractUIWindow
         }
         windows.Add(id, w);
         w.transform.SetParent(transform);
-        ResetVector(transform);
+        ResetVector(w.transform);
     }
 
     private void ResetVector(Transform trans)
