@@ -130,7 +130,7 @@ public class PlayerControl : MonoBehaviour
         // Keeps the last two landed bricks, newest first.
         if (perfectTrans.Count < 2)
         {
-            perfectTrans.Add(trans);
+            perfectTrans.Insert(0, trans);
         }
         else
         {

@@ -72,3 +72,53 @@ static class World
         return log.ToString();
     }
 }
+
+/// <summary>The built example, started as a player starts it.</summary>
+static class Play
+{
+    public static string NewPrefs()
+    {
+        return Path.Combine(Directory.CreateTempSubdirectory().FullName, "PlayerPrefs.txt");
+    }
+
+    /// <summary>Types the commands; returns the screens: the start's, then one for each command that ran.</summary>
+    public static List<string> Run(string prefs, params string[] commands)
+    {
+        ProcessStartInfo start = new ProcessStartInfo("dotnet")
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
+        start.ArgumentList.Add(prefs);
+        using (Process game = Process.Start(start))
+        {
+            game.ErrorDataReceived += (sender, e) => { };
+            game.BeginErrorReadLine();
+            foreach (string command in commands)
+            {
+                game.StandardInput.WriteLine(command);
+            }
+            game.StandardInput.Close();
+            List<string> screens = new List<string>();
+            string screen = "";
+            string line;
+            while ((line = game.StandardOutput.ReadLine()) != null)
+            {
+                screen += line + "\n";
+                if (line.StartsWith("Clips:"))
+                {
+                    screens.Add(screen);
+                    screen = "";
+                }
+            }
+            game.WaitForExit();
+            if (screen.Length > 0)
+            {
+                screens.Add(screen);
+            }
+            return screens;
+        }
+    }
+}
