@@ -74,6 +74,34 @@ public class SceneRules
     }
 
     [Fact]
+    public void AGemFliesOnlyToAnIdlePlayerNearItAndADeathClearsGems()
+    {
+        PlayerControl.Instance = World.Inactive<PlayerControl>("Player");
+        PlayerControl.Instance.state = PlayerState.Idle;
+        GameObject brick = new GameObject("brick");
+        GameObject near = new GameObject("near");
+        GameObject far = new GameObject("far");
+        foreach (GameObject gem in new[] { near, far })
+        {
+            gem.transform.SetParent(brick.transform);
+            gem.transform.position = new Vector3(0, gem == near ? 1.5f : 5f, 0);
+            gem.AddComponent<JewelTrigger>();
+        }
+        for (int frame = 0; frame < 10; frame++)
+        {
+            EngineHost.Frame(0.1f);
+        }
+        Assert.Null(near.transform.parent);
+        Assert.Equal(0.5f, near.transform.position.y, 3);
+        Assert.Equal(brick.transform, far.transform.parent);
+        Assert.Equal(5f, far.transform.position.y, 3);
+
+        PlayerControl.Instance.state = PlayerState.Die;
+        EngineHost.Frame(0.1f);
+        Assert.False(near || far);
+    }
+
+    [Fact]
     public void PassLinesComeAfter9And21And45BricksTenAbove()
     {
         CentralPosition.Instance = World.Inactive<CentralPosition>("Tower");
