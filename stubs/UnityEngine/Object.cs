@@ -33,16 +33,6 @@ namespace UnityEngine
             return o != null;
         }
 
-        public override bool Equals(object other)
-        {
-            return other is Object o ? this == o : other == null && destroyed;
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
-        }
-
         /// <summary>Clones a GameObject with its whole hierarchy; the clone keeps the original's world position.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
