@@ -43,25 +43,29 @@ public class CentralPosition : MonoBehaviour
     void Update()
     {
 
-        if (currentNum < 20)
+        // A gap is drawn once per brick: curTimes is 0 until the next spawn needs one.
+        if (curTimes <= 0)
         {
-            curTimes =UnityEngine.Random.Range(intervalTime - 0.4f, intervalTime);
-        }
-        else if (currentNum < 40)
-        {
-            curTimes = UnityEngine.Random.Range(intervalTime - 0.7f, intervalTime - 0.1f );
-        }
-        else if (currentNum < 60)
-        {
-            curTimes = UnityEngine.Random.Range(intervalTime - 1.1f, intervalTime - 0.4f);
-        }
-        else if (currentNum < 80)
-        {
-            curTimes = UnityEngine.Random.Range(intervalTime - 1.2f, intervalTime - 0.6f);
-        }
-        else
-        {
-            curTimes = UnityEngine.Random.Range(intervalTime - 1.3f, intervalTime - 0.7f);
+            if (currentNum < 20)
+            {
+                curTimes =UnityEngine.Random.Range(intervalTime - 0.4f, intervalTime);
+            }
+            else if (currentNum < 40)
+            {
+                curTimes = UnityEngine.Random.Range(intervalTime - 0.7f, intervalTime - 0.1f );
+            }
+            else if (currentNum < 60)
+            {
+                curTimes = UnityEngine.Random.Range(intervalTime - 1.1f, intervalTime - 0.4f);
+            }
+            else if (currentNum < 80)
+            {
+                curTimes = UnityEngine.Random.Range(intervalTime - 1.2f, intervalTime - 0.6f);
+            }
+            else
+            {
+                curTimes = UnityEngine.Random.Range(intervalTime - 1.3f, intervalTime - 0.7f);
+            }
         }
 
 
@@ -77,6 +81,7 @@ public class CentralPosition : MonoBehaviour
                     // Subtracting keeps the overshoot, so the spawn rhythm does not drift with
                     // frame time.
                     timeClick -= curTimes;
+                    curTimes = 0;
                     currentNum++;
                 }
                 
@@ -142,6 +147,7 @@ public class CentralPosition : MonoBehaviour
     {
         ClearAll();
         currentNum = 0;
+        curTimes = 0;
         skyboxObj.localEulerAngles = Vector3.zero;
     }
 

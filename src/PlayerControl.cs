@@ -47,9 +47,9 @@ public class PlayerControl : MonoBehaviour
 
     void Update()
     {
-        // Extra downward push every frame on top of gravity, so the fall speed depends on frame
-        // rate.
-        _rig.AddForce(Vector3.down * downForce, ForceMode.Force);
+        // Extra downward push on top of gravity, scaled by the frame time so the fall speed does
+        // not depend on frame rate.
+        _rig.AddForce(Vector3.down * downForce * Time.deltaTime, ForceMode.Impulse);
         if (Input.GetMouseButtonDown(0) && state == PlayerState.Idle)
         {
             SoundControl.Instance.PlaySound(SoundType.Jump, 1, 1);

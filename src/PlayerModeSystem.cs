@@ -51,6 +51,7 @@ public class PlayerModeSystem : MonoBehaviour
         // Throws if the index is not in the skin table or the model name is unknown.
         playerModer= _playerModeListConfig.GetPlayerMode(_skinConfig.GetSkinInfo(index).modeName);
         playerModer.transform.SetParent(playerModePos);
+        playerModer.transform.localPosition = Vector3.zero;
 
         PlayerControl.Instance.ReSetSkinInit(playerModer);
     }

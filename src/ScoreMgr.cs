@@ -76,9 +76,6 @@ public class ScoreMgr
             if (temp > sum - 1)
             {
                 addScore = i;
-                // score gains i before clamping. For sum 16, i is 6, so score gains 6 while the
-                // method returns 5.
-                score = score + addScore;
                 break;
             }
         }
@@ -90,6 +87,8 @@ public class ScoreMgr
         {
             addScore = 5;
         }
+        // score gains the clamped bonus that is returned and shown.
+        score = score + addScore;
         return addScore;
     }
 

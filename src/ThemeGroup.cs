@@ -15,10 +15,9 @@ public class ThemeGroup : MonoBehaviour
     public List<ThemeItem> themeItems = new List<ThemeItem>();
 
     /// <summary>
-    /// This flag is static, so it stays true for every later ThemeGroup until the domain reloads. A
-    /// second instance then skips generation.
+    /// Set once this group has generated its items.
     /// </summary>
-    private static bool isCreate = false;
+    private bool isCreate = false;
 
 
     private void OnEnable()

@@ -40,9 +40,8 @@ public class UIManager : MonoBehaviour
 
     // Update is called once per frame
     void Update () {
-        // GetKey is true on every frame the key is held, so this block runs on each of those
-        // frames.
-        if (UnityEngine.Input.GetKey(KeyCode.Escape) || UnityEngine.Input.GetKey(KeyCode.Space))
+        // GetKeyDown is true only on the frame the key goes down, so a held key asks once.
+        if (UnityEngine.Input.GetKeyDown(KeyCode.Escape) || UnityEngine.Input.GetKeyDown(KeyCode.Space))
         {
             ADControl.Instance.ShowAD(ADLocation.ExitGame);
 

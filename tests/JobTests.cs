@@ -142,7 +142,7 @@ public class JobTests
     public void EveryTenthBrickCarriesAGemThatGivesOneAndADeathClearsThem()
     {
         List<string> s = Play.Run(Play.NewPrefs(), Start, "frames 1100", "touch JewelTrigger", "frames 10", "frames 1000",
-            "touch LengthWaysCollision", Next, Home);
+            "touch LengthWaysCollision 1", Next, Home);
         Assert.Contains("gems=1", s[2]);
         Assert.Contains("Clips: eatJewel", s[3]);
         Assert.Contains("gems=0", s[4]);

@@ -120,6 +120,40 @@ public class SkinRules
         Assert.True(skins.IsOwnTheme(SceneType.StarrySky));
         Assert.False(skins.IsOwnTheme(SceneType.CnTech));
     }
+
+    [Fact]
+    public void AWornModelSitsAtThePlayersModelAnchor()
+    {
+        GameObject prefab = new GameObject("player_1");
+        prefab.SetActive(false);
+        StartGame.Instance._playerModeListConfig = new PlayerModeListConfig { playerModeList = new List<GameObject> { prefab } };
+        StartGame.Instance._playerModeListConfig.Deserialize();
+        PlayerControl.Instance = World.Inactive<PlayerControl>("Player");
+        PlayerModeSystem skin = World.Inactive<PlayerModeSystem>("PlayerModel");
+        skin.playerModePos = new GameObject("playerModePos").transform;
+        skin.playerModePos.position = new Vector3(3, 4, 0);
+        skin.gameObject.SetActive(true);
+        skin.SetSkinComponent(1);
+        Assert.Equal(skin.playerModePos.position, skin.playerModer.transform.position);
+    }
+
+    [Fact]
+    public void EveryThemeGroupBuildsItsOwnThemeList()
+    {
+        GameObject template = new GameObject("ThemeItem");
+        template.SetActive(false);
+        ThemeItem item = template.AddComponent<ThemeItem>();
+        item.selectImage = new GameObject("selectImage");
+        item.themeIcon = template.AddComponent<UnityEngine.UI.Image>();
+        item.iconSprites = new Sprite[5];
+        ThemeGroup[] groups = { new GameObject("themeObj").AddComponent<ThemeGroup>(), new GameObject("themeObj").AddComponent<ThemeGroup>() };
+        foreach (ThemeGroup group in groups)
+        {
+            group.themeItemObj = template;
+        }
+        EngineHost.Frame(0.02f);
+        Assert.All(groups, group => Assert.Equal(5, group.themeItems.Count));
+    }
 }
 
 public class EventAndAndroidRules

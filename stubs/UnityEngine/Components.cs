@@ -69,6 +69,7 @@ namespace UnityEngine
     public enum ForceMode
     {
         Force = 0,
+        Impulse = 1,
     }
 
     public enum RigidbodyConstraints

@@ -33,11 +33,6 @@ namespace UnityEngine
         {
             return Engine.keys.Contains(key);
         }
-
-        public static bool GetKey(KeyCode key)
-        {
-            return Engine.keys.Contains(key);
-        }
     }
 
     public static class Application
