@@ -41,7 +41,7 @@ public class ADControl : MonoBehaviour {
         // counts as failure, and ids outside 1 to 3 are ignored.
         string[] strSplit = result.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
         int id = int.Parse(strSplit[0]);
-        bool isSuccess = strSplit[1] == "1" ? true : false;
+        bool isSuccess = strSplit[1] == "1";
         Debug.LogError("AndroidCallBack : id = " + id + " isSuccess = " + isSuccess);
         switch (id)
         {

@@ -130,7 +130,7 @@ public class AndroidUtil
         int[] strInt = new int[3];
         for (int i = 0; i < strs.Length; i++)
         {
-            strInt[i] = int.Parse(strs[i].ToString());
+            strInt[i] = int.Parse(strs[i]);
         }
         return strInt;
     }

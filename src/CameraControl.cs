@@ -100,10 +100,9 @@ public class CameraControl : MonoBehaviour
     /// </summary>
     public bool IsInView(Vector3 targetPos)
     {
-        var camerTrans = transform;
         var viewportPos = Camera.main.WorldToViewportPoint(targetPos);
-        var dirNormalized = (targetPos - camerTrans.position).normalized;
-        var dot = Vector3.Dot(camerTrans.forward, dirNormalized);
+        var dirNormalized = (targetPos - transform.position).normalized;
+        var dot = Vector3.Dot(transform.forward, dirNormalized);
         if (dot > 0 && viewportPos.x >= 0 && viewportPos.x <= 1 && viewportPos.y >= 0 && viewportPos.y <= 1)
         {
             return true;

@@ -110,7 +110,7 @@ public class CentralPosition : MonoBehaviour
         }
         // Bricks stack 0.8 units apart, e.g. brick 10 sits at y 8; the landing check relies on
         // this gap.
-        brick.transform.localPosition = new Vector3(brick.transform.localPosition.x, (float)currentNum / 1.25f, brick.transform.localPosition.z);
+        brick.transform.localPosition = new Vector3(brick.transform.localPosition.x, currentNum / 1.25f, brick.transform.localPosition.z);
 
         
         brick.SetActive(true);
@@ -197,8 +197,8 @@ public class CentralPosition : MonoBehaviour
     {
         
         CanvasScaler scaler = canvas.GetComponent<CanvasScaler>();
-        float referenceWidth = (float)scaler.referenceResolution.x;
-        float referenceHeight = (float)scaler.referenceResolution.y;
+        float referenceWidth = scaler.referenceResolution.x;
+        float referenceHeight = scaler.referenceResolution.y;
         // Matches the CanvasScaler blend of width and height ratios to turn screen pixels into
         // canvas units.
         var scaleFactor = Screen.width / referenceWidth * (1 - scaler.matchWidthOrHeight) + Screen.height / referenceHeight * scaler.matchWidthOrHeight;

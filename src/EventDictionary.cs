@@ -35,7 +35,7 @@ public class EventDictionary<ID>
 		// same handler twice runs it twice.
 		if(mBuffer.ContainsKey(id))
 		{
-			mBuffer [id] = (mBuffer [id] as Action)+act;
+			mBuffer [id] = mBuffer [id]+act;
 		}
 		else
 		{
@@ -53,7 +53,7 @@ public class EventDictionary<ID>
         {
             // Subtraction removes the last matching occurrence. When none remain, the key is
             // dropped, so Execute on it does nothing.
-            mBuffer[id] = (mBuffer[id] as Action) - act;
+            mBuffer[id] = mBuffer[id] - act;
             if (mBuffer[id] == null)
                 mBuffer.Remove(id);
         }
@@ -107,7 +107,7 @@ public class EventDictionary<ID, Param>
 
 		if(mBuffer.ContainsKey(id))
 		{
-			mBuffer [id] = (mBuffer [id] as Action<Param>)+act;
+			mBuffer [id] = mBuffer [id]+act;
 		}
 		else
 		{
@@ -123,7 +123,7 @@ public class EventDictionary<ID, Param>
 	{
 		if(mBuffer.ContainsKey(id))
         {
-            mBuffer[id] = (mBuffer[id] as Action<Param>) - act;
+            mBuffer[id] = mBuffer[id] - act;
             if(mBuffer[id]==null)
                 mBuffer.Remove(id);
         }

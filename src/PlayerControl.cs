@@ -168,9 +168,7 @@ public class PlayerControl : MonoBehaviour
         SoundPlay(perfectNumber);
 
         // The combo count is turned into bonus points by ScoreMgr; zero means no effects.
-        int rPerect = ScoreMgr.Instance.PrefectAddScore(perfectNumber);
-
-        return rPerect;
+        return ScoreMgr.Instance.PrefectAddScore(perfectNumber);
     }
 
 

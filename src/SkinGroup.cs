@@ -68,7 +68,7 @@ public class SkinGroup : MonoBehaviour {
         // return null.
         for (int i = 0; i < totalNum; i++)
         {
-            GameObject itemObj = Instantiate(itemPrefab) as GameObject;
+            GameObject itemObj = Instantiate(itemPrefab);
             itemObj.SetActive(true);
             itemObj.transform.SetParent(transform);
             // SetParent keeps the world scale by default, so the local scale is reset to one.

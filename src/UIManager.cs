@@ -74,9 +74,7 @@ public class UIManager : MonoBehaviour
         //Window
         for (int i = 0;i < uiWindow.Length;i++)
         {
-            UIWindow window = null;
-
-            window = uiWindow[i];
+            UIWindow window = uiWindow[i];
             UIWindowID key = window.windowID;
             // The first entry for each ID is kept and later duplicates are ignored, so Init can
             // run again without errors.
@@ -89,9 +87,7 @@ public class UIManager : MonoBehaviour
         //Tip
         for (int i = 0; i < uiTip.Length; i++)
         {
-            UITip tip = null;
-
-            tip = uiTip[i];
+            UITip tip = uiTip[i];
             UITipID key = tip.tipID;
             if (!_dicTip.TryGetValue(key, out tip))
             {
