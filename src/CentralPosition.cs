@@ -213,6 +213,6 @@ public class CentralPosition : MonoBehaviour
 
     void WordToScreenVector(Vector3 wordPos)
     {
-        Vector2 rainVec2 = UnityEngine.Camera.main.WorldToScreenPoint(wordPos);
+        Vector2 screenPos = UnityEngine.Camera.main.WorldToScreenPoint(wordPos);
     }
 }

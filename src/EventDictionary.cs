@@ -29,7 +29,7 @@ public class EventDictionary<ID>
     /// </summary>
     /// <param name="id"></param>
     /// <param name="act"></param>
-	public void RigistEvent (ID id, Action act)
+	public void RegistEvent (ID id, Action act)
 	{
 		// Handlers for the same id join one multicast delegate in registration order. Adding the
 		// same handler twice runs it twice.

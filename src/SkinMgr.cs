@@ -103,7 +103,7 @@ public class SkinMgr
     public void SaveStatus()
     {
         // Format is "current:index,status;". For example, current skin 2 owning skins 1 and 2
-        // gives "2:1,h;2,h;", where h is (int)SkinStatus.Have.
+        // gives "2:1,1;2,1;", where 1 is (int)SkinStatus.Have.
         string data = string.Format("{0}:", _curSkinIndex);
         foreach (KeyValuePair<int, int> tempItem in dicSkins)
         {

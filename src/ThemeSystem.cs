@@ -26,7 +26,7 @@ public class ThemeSystem : MonoBehaviour {
     /// <summary>
     /// SceneType values 1 to 5 are used. The B key cycles through them starting from 1.
     /// </summary>
-    int _num = 1;
+    int _sceneNum = 1;
 
     [Header("粒子位置")]
     public Transform particlePos;
@@ -54,12 +54,12 @@ public class ThemeSystem : MonoBehaviour {
         // Each press of B gives 2, 3, 4, 5, then wraps to 1.
         if(Input.GetKeyDown(KeyCode.B))
         {
-            _num = _num + 1;
-            if(_num >= 6)
+            _sceneNum = _sceneNum + 1;
+            if(_sceneNum >= 6)
             {
-                _num = 1;
+                _sceneNum = 1;
             }
-            SetThemeComponent((SceneType)_num);
+            SetThemeComponent((SceneType)_sceneNum);
         }
     }
 

@@ -171,8 +171,8 @@ public class EventAndAndroidRules
         Action a = () => log.Add("a");
         Action b = () => log.Add("b");
         plain.Execute(1);
-        plain.RigistEvent(1, a);
-        plain.RigistEvent(1, b);
+        plain.RegistEvent(1, a);
+        plain.RegistEvent(1, b);
         plain.Execute(1);
         plain.RemoveEvent(1, a);
         plain.Execute(1);
